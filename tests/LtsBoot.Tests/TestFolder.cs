@@ -31,12 +31,7 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot.Tests
 
         public void Dispose()
         {
-            foreach (string path in Directory.GetFiles(Dir, "*", SearchOption.AllDirectories))
-            {
-                File.SetAttributes(path, FileAttributes.Normal);
-            }
-
-            Directory.Delete(Dir, true);
+            FileHelper.DeleteDirectoryTree(Dir);
         }
 
         /// <summary>
