@@ -46,7 +46,6 @@ void *LoadLibrary(const char *path)
 
 void *GetProcAddress(void *handle, const char *name)
 {
-    dlerror();
     void *proc = dlsym(handle, name);
     if (proc == NULL)
     {
