@@ -236,14 +236,15 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot
         {
             // ReadWrite sharing lets the report be opened while another process still holds it
             // open for writing.
-            System.IO.FileStream fs = new System.IO.FileStream(xmlFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
-            System.IO.StreamReader sr = new System.IO.StreamReader(fs, System.Text.Encoding.UTF8);
-
-            XmlDocument xmldoc = new XmlDocument();
-            xmldoc.XmlResolver = null;
-            // The stream is decoded as UTF-8 whatever the encoding declaration in the file says.
-            xmldoc.Load(sr);
-            GetElement(xmldoc);
+            using (System.IO.FileStream fs = new System.IO.FileStream(xmlFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+            using (System.IO.StreamReader sr = new System.IO.StreamReader(fs, System.Text.Encoding.UTF8))
+            {
+                XmlDocument xmldoc = new XmlDocument();
+                xmldoc.XmlResolver = null;
+                // The stream is decoded as UTF-8 whatever the encoding declaration in the file says.
+                xmldoc.Load(sr);
+                GetElement(xmldoc);
+            }
         }
 
         /// <summary>

@@ -56,6 +56,9 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot.Tests
 
             Analysis.Init(WriteReport("Other"));
             Assert.Equal(string.Empty, Analysis.AnalysisStartTime());
+
+            // Init lets go of the report, so it can be opened alone straight away.
+            new FileStream(report, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]
