@@ -97,10 +97,10 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot
             XmlElement root = (XmlElement)(doc.GetElementsByTagName("Package"))[0];
             // The path is relative to the Package element, so only Problem elements directly under
             // it are searched.
-            XmlNodeList RootCauseNodelist = root.SelectNodes("Problem/RootCauseInformation/RootCause");
-            if (RootCauseNodelist.Count > 0)
+            XmlNodeList rootCauseNodelist = root.SelectNodes("Problem/RootCauseInformation/RootCause");
+            if (rootCauseNodelist.Count > 0)
             {
-                foreach (XmlNode node in RootCauseNodelist)
+                foreach (XmlNode node in rootCauseNodelist)
                 {
                     string id = node.Attributes["id"].Value;
 
@@ -177,7 +177,7 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot
         /// </summary>
         public static List<XmlPackageModel> AnalysisPackage()
         {
-            List<XmlPackageModel> modelLits = new List<XmlPackageModel>();
+            List<XmlPackageModel> modelList = new List<XmlPackageModel>();
             if (PackageNodelist.Count > 0)
             {
                 foreach (XmlNode node in PackageNodelist)
@@ -192,11 +192,11 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot
                         model.Publisher = node.ChildNodes[1].InnerText.ToString();
                         model.Description = node.ChildNodes[2].InnerText.ToString();
 
-                        modelLits.Add(model);
+                        modelList.Add(model);
                     }
                 }
             }
-            return modelLits;
+            return modelList;
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot
         /// </summary>
         public static List<XmlRootCauseModel> AnalysisRootCause()
         {
-            List<XmlRootCauseModel> modelLits = new List<XmlRootCauseModel>();
+            List<XmlRootCauseModel> modelList = new List<XmlRootCauseModel>();
             if (RootCauseNodelist.Count > 0)
             {
                 foreach (XmlNode node in RootCauseNodelist)
@@ -224,12 +224,12 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot
                         model.ResolutionDescription = node.ChildNodes[2].SelectSingleNode("Resolution").ChildNodes[0].InnerText.ToString();
                         model.ResolutionStatus = node.ChildNodes[2].SelectSingleNode("Resolution").ChildNodes[1].InnerText.ToString();
 
-                        modelLits.Add(model);
+                        modelList.Add(model);
                     }
                 }
             }
 
-            return modelLits;
+            return modelList;
         }
 
         public static void LoadXml(string xmlFilePath)
