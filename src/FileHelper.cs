@@ -219,10 +219,10 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot
 
             DirectorySecurity aclCur = Directory.GetAccessControl(dir);
 
-            string eqvExpectedAccess = aclCur.GetSecurityDescriptorSddlForm(AccessControlSections.Access);
+            string currentAccess = aclCur.GetSecurityDescriptorSddlForm(AccessControlSections.Access);
 
             // The ACL is written only when it differs, which avoids needless writes.
-            if (eqvExpectedAccess != expectedAccess)
+            if (currentAccess != expectedAccess)
             {
                 Directory.SetAccessControl(dir, ds);
             }
