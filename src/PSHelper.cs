@@ -56,8 +56,7 @@ namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot
                         {
                             // A malformed version string throws here; the catch turns that into a
                             // null result.
-                            Version v = new Version(strVer);
-                            ver = v;
+                            ver = new Version(strVer);
                         }
                         catch (Exception)
                         {
