@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// The jobs keep their state in statics (Analysis, LoggerHelper, LogData), so tests run one at a time.
+// The library keeps its state in statics (Analysis, LoggerHelper, LogData), so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Microsoft.Support.Diagnostic.MiniPack.LtsBoot.Tests
